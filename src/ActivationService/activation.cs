@@ -64,6 +64,54 @@ namespace ActivationTool.ActivationService {
         UNKNOWN_ERROR = 19,
     }
     
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ActivationFaultException", Namespace="http://schemas.datacontract.org/2004/07/IxvaDorActivationWcfService")]
+    public partial class ActivationFaultException : object {
+        
+        private ActivationTool.ActivationService.ActivationFaultCodes CodeField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ActivationTool.ActivationService.ActivationFaultCodes Code {
+            get {
+                return this.CodeField;
+            }
+            set {
+                this.CodeField = value;
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="KeyClassAndVersions", Namespace="http://schemas.datacontract.org/2004/07/IxvaDorActivationWcfService")]
+    public partial class KeyClassAndVersions : object {
+        
+        private string ProductClassField;
+        
+        private string[] VersionsField;
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string ProductClass {
+            get {
+                return this.ProductClassField;
+            }
+            set {
+                this.ProductClassField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string[] Versions {
+            get {
+                return this.VersionsField;
+            }
+            set {
+                this.VersionsField = value;
+            }
+        }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ActivationService.IActivationService")]
     public interface IActivationService {
@@ -150,5 +198,29 @@ namespace ActivationTool.ActivationService {
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(ActivationTool.ActivationService.KeyClassAndVersions))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(object[]))]
         object[] GenerateKey(string productroot, string serial, string companyid, string userid, string userhostaddress, string usagetype);
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    public partial class ActivationServiceClient : System.ServiceModel.ClientBase<ActivationTool.ActivationService.IActivationService> {
+        
+        public ActivationServiceClient() {
+        }
+        
+        public object[] Activate(string activationKey, string hostFingerprint, string macAddress, string culture) {
+            return base.Channel.Activate(activationKey, hostFingerprint, macAddress, culture);
+        }
+        
+        public object[] Activate2(string activationKey, string productClass, string productVersion, string hostFingerprint, string macAddress, string culture) {
+            return base.Channel.Activate2(activationKey, productClass, productVersion, hostFingerprint, macAddress, culture);
+        }
+        
+        public ActivationTool.ActivationService.KeyClassAndVersions LookupProductClassAndVersions(string activationKey) {
+            return base.Channel.LookupProductClassAndVersions(activationKey);
+        }
+        
+        public object[] Reactivate(string encryptedKey, string hostFingerprint, string macAddress, string culture) {
+            return base.Channel.Reactivate(encryptedKey, hostFingerprint, macAddress, culture);
+        }
     }
 }
