@@ -42,15 +42,18 @@ namespace ActivationTool.Tests
             Assert.Equal(1, Program.Main(new[] { "/silent", "/licpath" }));
         }
 
+        // {0} and {1} stand for this machine's fingerprint and host ID.
         [Theory]
-        [InlineData("", "Activate(ABC-123, ")]
-        [InlineData("/productclass SERVER /version 9.0", "Activate2(ABC-123, SERVER, 9.0, ")]
+        [InlineData("", "Activate(ABC-123, {0}, {1}, ")]
+        [InlineData("/productclass SERVER /version 9.0", "Activate2(ABC-123, SERVER, 9.0, {0}, {1}, ")]
+        [InlineData("/fingerprint abcdefabcdefabcdefabcdefabcdefabcdefabcd /hostid AA:BB:CC:DD:EE:FF",
+            "Activate(ABC-123, ABCDEFABCDEFABCDEFABCDEFABCDEFABCDEFABCD, aa-bb-cc-dd-ee-ff, ")]
         public void FirstActivationSendsNormalizedValuesAndCleansUp(string options, string request)
         {
             string args = "/key abc-123 /licpath lic.xml /silent " + options;
             Assert.Equal(1, Program.Main(args.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries)));
 
-            string expected = request + MachineInfo2.HostFingerprint + ", " + MachineInfo2.HostID.ToLower() + ", ";
+            string expected = string.Format(request, MachineInfo2.HostFingerprint, MachineInfo2.HostID.ToLower());
             Assert.Contains("refuses every activation", LastLogLine());
             Assert.Contains(expected, LastLogLine());
             Assert.False(File.Exists("lic.xml"));

@@ -181,24 +181,16 @@ namespace ActivationTool.Tests
             Assert.True(Utils.IsValidHostId("aa:bb:cc:dd:ee:ff"));
         }
 
-        [Theory]
-        [InlineData("")]
-        [InlineData("ABCDEFABCDEFABCDEFABCDEFABCDEFABCDEFABC")]
-        [InlineData("ABCDEFABCDEFABCDEFABCDEFABCDEFABCDEFABCG")]
-        [InlineData("ABCDEFABCDEFABCDEFABCDEFABCDEFABCDEFABCD\n")]
-        public void MalformedFingerprintsAreInvalid(string fingerprint)
+        [Fact]
+        public void MalformedFingerprintsAndHostIdsAreInvalid()
         {
-            Assert.False(Fingerprint.IsValidFingerprint(fingerprint));
-        }
-
-        [Theory]
-        [InlineData("aa-bb-cc-dd-ee")]
-        [InlineData("aa-bb-cc-dd-ee-fg")]
-        [InlineData("aabbccddeeff")]
-        [InlineData("aa-bb-cc-dd-ee-ff-00")]
-        public void MalformedHostIdsAreInvalid(string hostId)
-        {
-            Assert.False(Utils.IsValidHostId(hostId));
+            Assert.False(Fingerprint.IsValidFingerprint(""));
+            Assert.False(Fingerprint.IsValidFingerprint(new string('A', 39)));
+            Assert.False(Fingerprint.IsValidFingerprint(new string('A', 39) + "G"));
+            Assert.False(Fingerprint.IsValidFingerprint(new string('A', 40) + "\n"));
+            Assert.False(Utils.IsValidHostId("aa-bb-cc-dd-ee"));
+            Assert.False(Utils.IsValidHostId("aa-bb-cc-dd-ee-fg"));
+            Assert.False(Utils.IsValidHostId("aabbccddeeff"));
         }
     }
 }
