@@ -386,22 +386,22 @@ namespace ActivationTool
 
             // Check if LFS is registered as a service, and if its service
             // registry points to the lfs.exe found above (for v8.2+).
-            string strImagPath = null;
+            string strImagePath = null;
             Microsoft.Win32.RegistryKey serviceReg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Services\LFS");
             if (serviceReg != null)
             {
-                strImagPath = (string)serviceReg.GetValue("ImagePath");
+                strImagePath = (string)serviceReg.GetValue("ImagePath");
                 serviceReg.Close();
 
-                if (string.IsNullOrEmpty(strImagPath))
+                if (string.IsNullOrEmpty(strImagePath))
                     return;
 
                 // Unquote the registry string because it may be quoted.
-                if (strImagPath[0] == '"')
-                    strImagPath = strImagPath.Substring(1, strImagPath.Length - 2);
+                if (strImagePath[0] == '"')
+                    strImagePath = strImagePath.Substring(1, strImagePath.Length - 2);
 
                 // The path comparison ignores case, as Windows paths do.
-                if (lfsPath.ToUpper() != strImagPath.ToUpper())
+                if (lfsPath.ToUpper() != strImagePath.ToUpper())
                     return;
             }
 
