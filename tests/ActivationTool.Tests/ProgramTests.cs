@@ -7,15 +7,15 @@ using Xunit;
 namespace ActivationTool.Tests
 {
     /// <summary>
-    /// The jobs through Program.Main with /silent. The activation jobs need the stand-in server
+    /// The tool run through Program.Main with /silent. The activation runs need the stand-in server
     /// (stubs/ActivationService) running; it refuses every request and echoes it in the refusal.
     /// </summary>
-    public class JobTests : System.IDisposable
+    public class ProgramTests : System.IDisposable
     {
         readonly string m_dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         readonly string m_oldDir = Directory.GetCurrentDirectory();
 
-        public JobTests()
+        public ProgramTests()
         {
             // The default key file is written to the current folder.
             Directory.CreateDirectory(m_dir);
